@@ -21,6 +21,7 @@ public class CameraControls : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		targetDistanceIndex = distanceIndex;
 		if(centerTarget != null) {
 			SetCenterTarget(centerTarget);
 		}
