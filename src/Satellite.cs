@@ -30,8 +30,8 @@ public class Satellite : MonoBehaviour {
 		if(c.gameObject.GetComponent<Meteor>()) {
 			health--;
 		}
-		if(health <= 0) {
-			// Parent must be an OrbitTile.
+		// Parent must be an OrbitTile; once it has let this satellite go, later hits before its destruction pass.
+		if(health <= 0 && transform.parent.GetComponent<OrbitTile>().satellite == this) {
 			transform.parent.GetComponent<OrbitTile>().KillSatellite();
 		}
 	}
