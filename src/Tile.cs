@@ -193,7 +193,7 @@ public class Tile : MonoBehaviour {
 	/// Called on the first pulse frame; also sets mouseOverTime so the tile highlight clears five
 	/// fixed steps after the pulse stops.
 	/// </summary>
-	public void ReceievePulse() {
+	public void ReceivePulse() {
 		renderer.material = selectedMaterial;
 		if(ShouldChangeBG())
 			bgTile.renderer.material = selectedBgMaterial;

@@ -29,7 +29,7 @@ public class TileGrid : MonoBehaviour {
 
 	public void ReceivePulse() {
 		foreach(Tile tile in tiles) {
-			tile.ReceievePulse();
+			tile.ReceivePulse();
 		}
 		foreach(OrbitTile tile in orbitTiles) {
 			tile.ReceivePulse();
